@@ -1,0 +1,8 @@
+namespace AutoUpdate
+{
+    using System.Windows;
+
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelriLin.Communication
+{
+    public interface ISerializable
+    {
+        byte[] ToArray();
+
+        int getSize();
+    }
+}

@@ -1,0 +1,7 @@
+namespace BelriLin.Communication
+{
+    public interface ITransferable
+    {
+        byte[] ToTransferDataBlock();
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelriLin.Communication
+{
+    public enum StateConnection
+    {
+        None,
+        WaitingForConnection,
+        Connected,
+        Disconnected,
+    }
+}

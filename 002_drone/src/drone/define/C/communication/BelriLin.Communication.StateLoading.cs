@@ -1,0 +1,10 @@
+namespace BelriLin.Communication
+{
+    public enum StateLoading
+    {
+        Ready,
+        Receiving,
+        Loaded,
+        Failure,
+    }
+}

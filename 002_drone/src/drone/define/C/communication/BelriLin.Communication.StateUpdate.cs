@@ -1,0 +1,13 @@
+namespace BelriLin.Communication
+{
+    public enum StateUpdate
+    { 
+        Ready,
+        Start,
+        Connect,
+        CheckTarget,
+        Transfer,
+        Finish,
+        Failed,
+    }
+}

@@ -1,0 +1,12 @@
+namespace BelriLin.Selmevia.Drone12.Protocol.System.Button
+{
+    public enum Event
+    {
+        None,
+
+        Down,
+        Press,
+        Up,
+        EndContinuePress,
+    }
+}

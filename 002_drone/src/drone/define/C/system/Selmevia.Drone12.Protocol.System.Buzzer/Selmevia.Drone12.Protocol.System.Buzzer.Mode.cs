@@ -1,0 +1,18 @@
+namespace BelriLin.Selmevia.Drone12.Protocol.System.Buzzer
+{
+    public enum Mode
+    {
+        Stop,
+
+        MuteInstantally,
+        MuteContinually,
+
+        ScaleInstantally,
+        ScaleContinually,
+
+        HzInstantally,
+        HzContinually,
+
+        EndOfType,
+    }
+}
