@@ -1,7 +1,8 @@
+using System;
+
 namespace BelriLin.Selmevia.Drone12.Protocol.Card
 {
     using BelriLin.Communication;
-    using System;
 
     public class Range : ISerializable
     {

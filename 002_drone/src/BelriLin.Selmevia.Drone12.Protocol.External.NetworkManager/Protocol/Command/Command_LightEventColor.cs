@@ -17,6 +17,13 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Command
         public Light.Event lightEvent;
         public Light.Color color;
 
+        public LightEventColor()
+        {
+            command = new Command();
+            lightEvent = new Light.Event();
+            color = new Light.Color();
+        }
+
         public int getSize()
         {
             return size;

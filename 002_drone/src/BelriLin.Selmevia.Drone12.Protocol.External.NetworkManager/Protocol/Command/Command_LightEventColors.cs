@@ -17,6 +17,12 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Command
         public Light.Event lightEvent;
         public Light.Colors colors;
 
+        public LightEventColors()
+        {
+            command = new Command();
+            lightEvent = new Light.Event();
+        }
+
         public int getSize()
         {
             return size;

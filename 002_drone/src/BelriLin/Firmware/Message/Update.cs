@@ -36,7 +36,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Update
         public static int size = 16;
 
         public System.ModelNumber modelNumber { get; set; }
-        public Update.Version version { get; set; }
+        public Version version { get; set; }
         public uint length { get; set; }
         public UInt16 year { get; set; }
         public byte month { get; set; }

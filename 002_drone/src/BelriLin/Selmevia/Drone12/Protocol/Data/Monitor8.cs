@@ -28,7 +28,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
             retVal.dataType = (MonitorDataType)extractor.getByte();
             retVal.index = extractor.getByte();
 
-            int dataSize = dataArray.Length - size;
+            int dataSize = dataArray.Length - size - 1;
             if( listData == null )
             {
                 listData = new List<double>(18);

@@ -140,5 +140,8 @@ namespace BelriLin.Selmevia.Drone12.Protocol.System
         Drone_13_Monitor_P7,
         Drone_13_Monitor_P8,
         Drone_13_Monitor_P9,
+
+        KindMask                  = 0x0F00,
+        KindIgnore                = 0x0F00,
     }
 }

@@ -1,0 +1,6 @@
+namespace BelriLin.Selmevia.Drone12.Protocol.Light
+{
+    public enum Colors
+    {
+    }
+}
