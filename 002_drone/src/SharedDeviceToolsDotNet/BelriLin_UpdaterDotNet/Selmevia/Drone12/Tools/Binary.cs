@@ -11,6 +11,8 @@ namespace BelriLin.Selmevia.Drone12.Tools
 {
     public class Binary
     {
+        public const int SIZE_OF_HEADER = 32;
+
         public Header header;
         public byte[] dataArray;
 
