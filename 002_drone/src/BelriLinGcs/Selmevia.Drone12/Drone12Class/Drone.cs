@@ -1627,9 +1627,11 @@ namespace BelriLin.Selmevia.Drone12
                     if (bufferLength < 1) return;
                     
                     /* 포트에 수신된 모든 데이터 읽기 */
+                    byte[] dataArray = new byte[bufferLength];
+                    bufferLength = sp.Read(dataArray, 0, bufferLength);
                     for (int i = 0; i < bufferLength; i++)
                     {
-                        byte udrData = (byte)sp.ReadByte();
+                        byte udrData = dataArray[i];
                         receiver.call(udrData);
                     }
                 }
