@@ -74,10 +74,10 @@ namespace Drone12.Tests
         public void teaKnownVectorAndBack()
         {
             byte[] cipher = TEA.encryptBlock(new byte[16], new byte[16]);
-            Assert.Equal(Convert.FromHexString("0a3aea4140a9ba94").Concat(new byte[8]), cipher);
+            Assert.Equal(Convert.FromHexString("0a3aea4140a9ba940a3aea4140a9ba94"), cipher);
             Assert.Equal(new byte[16], TEA.decryptBlock(cipher, new byte[16]));
 
-            byte[] plain = Enumerable.Range(1, 8).Select(i => (byte)i).Concat(new byte[8]).ToArray();
+            byte[] plain = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
             byte[] key = Enumerable.Range(100, 16).Select(i => (byte)i).ToArray();
             Assert.Equal(plain, TEA.decryptBlock(TEA.encryptBlock(plain, key), key));
         }

@@ -129,6 +129,17 @@ namespace Drone12.Tests
             Assert.Equal(DataType.Echo, drone.checkMessage());
             Assert.Equal(DataType.Ping, drone.checkMessage());
             Assert.Equal(DataType.None, drone.checkMessage());
+
+            // the serial port's thread fills the queue while the main loop empties it
+            drone = new Drone();
+            Thread serialPort = new Thread(() => { for (int i = 0; i < 20000; i++) drone.connector.receiver.call(frame); });
+            serialPort.Start();
+            int count = 0;
+            while (serialPort.IsAlive || drone.connector.receiver.getRemainDataLength() > 0)
+            {
+                if (drone.checkMessage() == DataType.Echo) count++;
+            }
+            Assert.Equal(20000, count);
         }
 
         private static byte[] roundTrip(DataType type, ISerializable payload)
@@ -183,6 +194,19 @@ namespace Drone12.Tests
 
             var drawString = new BelriLin.Selmevia.Drone12.Protocol.Display.DrawString { x = 2, y = -1, message = "Hi" };
             Assert.Equal(new byte[] { 2, 0, 0xFF, 0xFF, 0, 0, (byte)'H', (byte)'i' }, drawString.ToArray());
+            Assert.Equal("Hi", BelriLin.Selmevia.Drone12.Protocol.Display.DrawString.parse(drawString.ToArray()).message);
+            var drawStringAlign = new BelriLin.Selmevia.Drone12.Protocol.Display.DrawStringAlign { xEnd = 127, message = "Hello" };
+            Assert.Equal("Hello", BelriLin.Selmevia.Drone12.Protocol.Display.DrawStringAlign.parse(drawStringAlign.ToArray()).message);
+
+            // four motor blocks of a direction byte and a value
+            var motorRV = new MotorRV();
+            motorRV.motor[3].direction = Rotation.Clockwise;
+            motorRV.motor[3].value = -500;
+            Header motorHeader = new Header(DataType.Motor, (byte)motorRV.getSize(), DeviceType.Base, DeviceType.Drone);
+            Drone received = receive(new Drone().send(motorHeader, motorRV), out DataType dataType);
+            Assert.Equal(DataType.Motor, dataType);
+            Assert.Equal(-500, received.storage.motorRV.motor[3].value);
+            Assert.Equal(Rotation.Clockwise, received.storage.motorRV.motor[3].direction);
         }
 
         private static byte[] configuration(Drone drone, SetupIndex index, float value)

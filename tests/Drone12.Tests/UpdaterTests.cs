@@ -61,6 +61,21 @@ namespace Drone12.Tests
         }
 
         [Fact]
+        public void withoutForceOnlyAnOlderDeviceIsUpdated()
+        {
+            // the image is 1.2.772: a device at 2.0.1000 is newer, one at 1.2.771 older
+            updater.start(115200, DataExchangeType.Double, false);
+            Information newer = information(ModeUpdate.Ready, ModelNumber.Drone_12_Drone_P0);
+            newer.version = BelriLin.Selmevia.Drone12.Protocol.Update.Version.parse(0x020003E8);
+            Assert.Equal(StateUpdate.Finish, deviceSays(DataType.Information, newer));
+
+            updater.start(115200, DataExchangeType.Double, false);
+            Information older = information(ModeUpdate.Ready, ModelNumber.Drone_12_Drone_P0);
+            older.version = BelriLin.Selmevia.Drone12.Protocol.Update.Version.parse(0x01020303);
+            Assert.Equal(StateUpdate.Transfer, deviceSays(DataType.Information, older));
+        }
+
+        [Fact]
         public void notRegisteredDeviceFails()
         {
             Assert.Equal(StateUpdate.Failed, deviceSays(DataType.Information, information(ModeUpdate.NotRegistered, ModelNumber.Drone_12_Drone_P0)));

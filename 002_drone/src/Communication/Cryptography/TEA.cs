@@ -23,7 +23,7 @@ namespace BelriLin.Communication.Cryptography
                 k[ i ] = BitConverter.ToUInt32( key, i * 4 );
             }
 
-            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], sum = 0, delta = 0x9e3779b9, ll;
+            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0, delta = 0x9e3779b9, ll;
             ll = k[ 0 ]; UInt32 k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
 
             for ( i = 0; i < 32; i++ )
@@ -31,9 +31,11 @@ namespace BelriLin.Communication.Cryptography
                 sum += delta;
                 v0 += ( ( v1 << 4 ) + ll ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
                 v1 += ( ( v0 << 4 ) + k2 ) ^ ( v0 + sum ) ^ ( ( v0 >> 5 ) + k3 );
+                v2 += ( ( v3 << 4 ) + ll ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
+                v3 += ( ( v2 << 4 ) + k2 ) ^ ( v2 + sum ) ^ ( ( v2 >> 5 ) + k3 );
             }
 
-            z[ 0 ] = v0; z[ 1 ] = v1;
+            z[ 0 ] = v0; z[ 1 ] = v1; z[ 2 ] = v2; z[ 3 ] = v3;
 
             List<Byte> encryptBytes = new List<Byte>();
 
@@ -61,17 +63,19 @@ namespace BelriLin.Communication.Cryptography
                 k[ i ] = BitConverter.ToUInt32( key, i * 4 );
             }
 
-            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], sum = 0xc6ef3720, delta = 0x9e3779b9, ll;
+            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0xc6ef3720, delta = 0x9e3779b9, ll;
             ll = k[ 0 ]; UInt32 k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
 
             for ( i = 0; i < 32; i++ )
             {
                 v1 -= ( ( v0 << 4 ) + k2 ) ^ ( v0 + sum ) ^ ( ( v0 >> 5 ) + k3 );
                 v0 -= ( ( v1 << 4 ) + ll ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
+                v3 -= ( ( v2 << 4 ) + k2 ) ^ ( v2 + sum ) ^ ( ( v2 >> 5 ) + k3 );
+                v2 -= ( ( v3 << 4 ) + ll ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
                 sum -= delta;
             }
 
-            z[ 0 ] = v0; z[ 1 ] = v1;
+            z[ 0 ] = v0; z[ 1 ] = v1; z[ 2 ] = v2; z[ 3 ] = v3;
 
             List<Byte> decryptBytes = new List<Byte>();
 

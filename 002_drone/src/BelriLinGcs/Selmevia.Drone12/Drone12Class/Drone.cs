@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -515,7 +516,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 48:
+                        case 12:
                             Protocol.MotorRV motorRV = Protocol.MotorRV.parse(dataBlock);
                             if (motorRV != null)
                             {
@@ -1743,7 +1744,7 @@ namespace BelriLin.Selmevia.Drone12
             private UInt16 crc16;
 
             /* 큐 장치 */
-            private Queue<DataBlock> queueDataBlock;
+            private ConcurrentQueue<DataBlock> queueDataBlock;
 
             /*====================================================================*/
             /* 생성자 */
@@ -1767,7 +1768,7 @@ namespace BelriLin.Selmevia.Drone12
                 section = Communication.Section.Start;
 
                 /* Queue 장치 초기화 */
-                queueDataBlock = new Queue<DataBlock>();
+                queueDataBlock = new ConcurrentQueue<DataBlock>();
             }
             public void clearQueue()
             {
@@ -1934,7 +1935,7 @@ namespace BelriLin.Selmevia.Drone12
                 }
 
                 /* Block 1개를 읽어들입니다. */
-                DataBlock tempBlock = (DataBlock)queueDataBlock.Dequeue();
+                queueDataBlock.TryDequeue(out DataBlock tempBlock);
                 if (tempBlock == null || tempBlock.header == null || tempBlock.data == null)
                 {
                     headerBlock = null;

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 using BelriLin.Communication;
 
@@ -41,6 +42,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Display
 
             drawString.font = (Font)ext.getByte();
             drawString.pixel = (Pixel)ext.getByte();
+            drawString.message = Encoding.ASCII.GetString(bytes, size, bytes.Length - size);
 
             return drawString;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 using BelriLin.Communication;
 
@@ -45,6 +46,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Display
             drawStringAlign.align = (Align)ext.getByte();
             drawStringAlign.font = (Font)ext.getByte();
             drawStringAlign.pixel = (Pixel)ext.getByte();
+            drawStringAlign.message = Encoding.ASCII.GetString(bytes, size, bytes.Length - size);
 
             return drawStringAlign;
         }

@@ -4,14 +4,14 @@ namespace BelriLin.Selmevia.Drone12.Protocol
 {
     public class MotorBlockRV
     {
-        public const int size = 12;
+        public const int size = 3;
 
         public System.Rotation direction { get; set; }
         public Int16 value { get; set; }
     }
     public class MotorRV : Communication.ISerializable
     {
-        public const int size = 48;
+        public const int size = 12;
 
         public MotorBlockRV[] motor { get; set; }
 

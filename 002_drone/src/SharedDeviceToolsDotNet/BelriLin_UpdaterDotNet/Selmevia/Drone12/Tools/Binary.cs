@@ -49,7 +49,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
 
             try // 스트림 생성
             {
-                using (Stream stream = new FileStream(fileName, FileMode.Open))
+                using (Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     using (BinaryReader reader = new BinaryReader(stream))
                     {

@@ -357,9 +357,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
                                     && firmware.header.version != null
                                     && updateInformation.version != null)
                                 {
-                                    if (firmware.header.version.major > updateInformation.version.major
-                                        || firmware.header.version.minor > updateInformation.version.minor
-                                        || firmware.header.version.build > updateInformation.version.build)
+                                    if (firmware.header.version.getValue() > updateInformation.version.getValue())
                                     {
                                         set(StateUpdate.Transfer);
                                     }
