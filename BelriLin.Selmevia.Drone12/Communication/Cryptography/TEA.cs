@@ -23,15 +23,15 @@ namespace BelriLin.Communication.Cryptography
                 k[ i ] = BitConverter.ToUInt32( key, i * 4 );
             }
 
-            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0, delta = 0x9e3779b9, ll;
-            ll = k[ 0 ]; UInt32 k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
+            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0, delta = 0x9e3779b9;
+            UInt32 k0 = k[ 0 ], k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
 
             for ( i = 0; i < 32; i++ )
             {
                 sum += delta;
-                v0 += ( ( v1 << 4 ) + ll ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
+                v0 += ( ( v1 << 4 ) + k0 ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
                 v1 += ( ( v0 << 4 ) + k2 ) ^ ( v0 + sum ) ^ ( ( v0 >> 5 ) + k3 );
-                v2 += ( ( v3 << 4 ) + ll ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
+                v2 += ( ( v3 << 4 ) + k0 ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
                 v3 += ( ( v2 << 4 ) + k2 ) ^ ( v2 + sum ) ^ ( ( v2 >> 5 ) + k3 );
             }
 
@@ -63,15 +63,15 @@ namespace BelriLin.Communication.Cryptography
                 k[ i ] = BitConverter.ToUInt32( key, i * 4 );
             }
 
-            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0xc6ef3720, delta = 0x9e3779b9, ll;
-            ll = k[ 0 ]; UInt32 k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
+            UInt32 v0 = v[ 0 ], v1 = v[ 1 ], v2 = v[ 2 ], v3 = v[ 3 ], sum = 0xc6ef3720, delta = 0x9e3779b9;
+            UInt32 k0 = k[ 0 ], k1 = k[ 1 ], k2 = k[ 2 ], k3 = k[ 3 ];
 
             for ( i = 0; i < 32; i++ )
             {
                 v1 -= ( ( v0 << 4 ) + k2 ) ^ ( v0 + sum ) ^ ( ( v0 >> 5 ) + k3 );
-                v0 -= ( ( v1 << 4 ) + ll ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
+                v0 -= ( ( v1 << 4 ) + k0 ) ^ ( v1 + sum ) ^ ( ( v1 >> 5 ) + k1 );
                 v3 -= ( ( v2 << 4 ) + k2 ) ^ ( v2 + sum ) ^ ( ( v2 >> 5 ) + k3 );
-                v2 -= ( ( v3 << 4 ) + ll ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
+                v2 -= ( ( v3 << 4 ) + k0 ) ^ ( v3 + sum ) ^ ( ( v3 >> 5 ) + k1 );
                 sum -= delta;
             }
 
