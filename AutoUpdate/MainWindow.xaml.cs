@@ -375,7 +375,7 @@ namespace AutoUpdate
                     UInt32 crc32 = 0;
                     for (UInt32 temp = Binary.SIZE_OF_HEADER; temp < binary.dataArray.Length; temp++)
                     {
-                        crc32 = BelriLin.Communication.CRC32.getCrc(binary.dataArray[(Int32)temp], crc32);
+                        crc32 = BelriLin.Communication.CRC32.getCrc(binary.dataArray[temp], crc32);
                     }
                     // update crc
                     binary.dataArray[19] = (byte)((crc32 & 0xff000000) >> 24);

@@ -37,7 +37,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
 
             for (int i = 0; i < size; i++)
             {
-                address.address[i] = (byte)extractor.getByte();
+                address.address[i] = extractor.getByte();
             }
 
             return address;

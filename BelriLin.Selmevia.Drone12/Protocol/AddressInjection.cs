@@ -40,11 +40,11 @@ namespace BelriLin.Selmevia.Drone12.Protocol
             address.modelNumber = (System.ModelNumber)extractor.getUInt32();
             for (int i = 0; i < 16; i++)
             {
-                address.address[i] = (byte)extractor.getByte();
+                address.address[i] = extractor.getByte();
             }
             address.year = extractor.getUInt16();
-            address.month = (byte)extractor.getByte();
-            address.day = (byte)extractor.getByte();
+            address.month = extractor.getByte();
+            address.day = extractor.getByte();
 
             return address;
         }
@@ -57,11 +57,11 @@ namespace BelriLin.Selmevia.Drone12.Protocol
             serializer.add(ref dataArray, (UInt32)modelNumber);
             for (int i = 0; i < 16; i++)
             {
-                serializer.add(ref dataArray, (byte)address[i]);
+                serializer.add(ref dataArray, address[i]);
             }
-            serializer.add(ref dataArray, (UInt16)year);
-            serializer.add(ref dataArray, (byte)month);
-            serializer.add(ref dataArray, (byte)day);
+            serializer.add(ref dataArray, year);
+            serializer.add(ref dataArray, month);
+            serializer.add(ref dataArray, day);
 
             return dataArray;
         }

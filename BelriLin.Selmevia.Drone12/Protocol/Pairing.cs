@@ -47,11 +47,11 @@ namespace BelriLin.Selmevia.Drone12.Protocol
             pairing.address[0] = extractor.getUInt16();
             pairing.address[1] = extractor.getUInt16();
             pairing.address[2] = extractor.getUInt16();
-            pairing.scramble = (byte)extractor.getByte();
-            pairing.channelArray[0] = (byte)extractor.getByte();
-            pairing.channelArray[1] = (byte)extractor.getByte();
-            pairing.channelArray[2] = (byte)extractor.getByte();
-            pairing.channelArray[3] = (byte)extractor.getByte();
+            pairing.scramble = extractor.getByte();
+            pairing.channelArray[0] = extractor.getByte();
+            pairing.channelArray[1] = extractor.getByte();
+            pairing.channelArray[2] = extractor.getByte();
+            pairing.channelArray[3] = extractor.getByte();
 
             return pairing;
         }

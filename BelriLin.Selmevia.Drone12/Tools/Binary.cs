@@ -163,7 +163,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
             byte[] buf = new byte[index + 1];
             Array.ConstrainedCopy(dataArray, 0, buf, 0, index + 1);
 
-            dataArray = (byte[])buf.Clone();
+            dataArray = buf;
         }
     }
 }

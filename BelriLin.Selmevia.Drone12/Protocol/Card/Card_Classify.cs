@@ -71,7 +71,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Card
                 return null;
 
             int count = bytes.Length / size;
-            Classify[] payload = new Classify[count]; ;
+            Classify[] payload = new Classify[count];
 
             Extractor extractor = new Extractor(bytes);
             for (int i = 0; i < count; ++i)

@@ -55,7 +55,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Card
             serializer.add(ref payload, cardIndex);
             for (int i = 0; i < 12; ++i)
             {
-                serializer.add(ref payload, (byte)(int)card[i]);
+                serializer.add(ref payload, (byte)card[i]);
             }
             return payload;
         }

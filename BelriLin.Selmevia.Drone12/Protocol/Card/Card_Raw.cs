@@ -218,9 +218,9 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Card
             serializer.add(ref payload, hsvlRearSaturation);
             serializer.add(ref payload, hsvlRearValue);
             serializer.add(ref payload, hsvlRearLightness);
-            serializer.add(ref payload, (byte)(int)colorFront);
-            serializer.add(ref payload, (byte)(int)colorRear);
-            serializer.add(ref payload, (byte)(int)card);
+            serializer.add(ref payload, (byte)colorFront);
+            serializer.add(ref payload, (byte)colorRear);
+            serializer.add(ref payload, (byte)card);
             return payload;
         }
     }

@@ -52,7 +52,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Command
         {
             byte[] payload = new byte[size];
             Serializer serializer = new Serializer();
-            serializer.add(ref payload, (byte)(int)command.commandType);
+            serializer.add(ref payload, (byte)command.commandType);
             serializer.add(ref payload, command.option);
             serializer.add(ref payload, lightEvent.mode);
             serializer.add(ref payload, lightEvent.interval);

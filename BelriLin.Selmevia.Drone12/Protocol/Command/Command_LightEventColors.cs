@@ -49,12 +49,12 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Command
         {
             byte[] payload = new byte[size];
             Serializer serializer = new Serializer();
-            serializer.add(ref payload, (byte)(int)command.commandType);
+            serializer.add(ref payload, (byte)command.commandType);
             serializer.add(ref payload, command.option);
             serializer.add(ref payload, lightEvent.mode);
             serializer.add(ref payload, lightEvent.interval);
             serializer.add(ref payload, lightEvent.repeat);
-            serializer.add(ref payload, (byte)(int)colors);
+            serializer.add(ref payload, (byte)colors);
             return payload;
         }
     }

@@ -38,7 +38,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.External.Camera
             Serializer serializer = new Serializer();
 
             serializer.add(ref dataArray, (byte)modeCamera);
-            serializer.add(ref dataArray, (UInt16)fps);
+            serializer.add(ref dataArray, fps);
 
             return dataArray;
         }

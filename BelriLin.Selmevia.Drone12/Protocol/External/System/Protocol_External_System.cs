@@ -38,7 +38,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.External.System
             Serializer serializer = new Serializer();
 
             serializer.add(ref dataArray, (byte)modeSystem);
-            serializer.add(ref dataArray, (UInt16)fps);
+            serializer.add(ref dataArray, fps);
 
             return dataArray;
         }
