@@ -140,7 +140,7 @@ namespace BelriLin.Selmevia.Drone12
                 }
                 case Protocol.DataType.Registration:                /* [시스템] 등록 데이터 (registrationInformation, registrationInformationLock, registrationSymmetricKeyEncrypted) */
                 {
-                    if (dataBlock.Length == 21)
+                    if (dataBlock.Length == Protocol.RegistrationInformation.size)
                     {
                         Protocol.RegistrationInformation data = Protocol.RegistrationInformation.parse(dataBlock);
                         if (data != null)
@@ -150,7 +150,7 @@ namespace BelriLin.Selmevia.Drone12
                             return storage.header.dataType;
                         }
                     }
-                    else if (dataBlock.Length == 1)
+                    else if (dataBlock.Length == Protocol.RegistrationInformationLock.size)
                     {
                         Protocol.RegistrationInformationLock data = Protocol.RegistrationInformationLock.parse(dataBlock);
                         if (data != null)
@@ -160,7 +160,7 @@ namespace BelriLin.Selmevia.Drone12
                             return storage.header.dataType;
                         }
                     }
-                    else if (dataBlock.Length == 128)
+                    else if (dataBlock.Length == Protocol.RegistrationSymmetricKeyEncrypted.size)
                     {
                         Protocol.RegistrationSymmetricKeyEncrypted data = Protocol.RegistrationSymmetricKeyEncrypted.parse(dataBlock);
                         if (data != null)
@@ -187,7 +187,7 @@ namespace BelriLin.Selmevia.Drone12
                 {
                     switch (dataBlock.Length)
                     {
-                        case 4:
+                        case Protocol.Control.Quad8.size:
                             Protocol.Control.Quad8 data = Protocol.Control.Quad8.parse(dataBlock);
                             if (data != null)
                             {
@@ -213,7 +213,7 @@ namespace BelriLin.Selmevia.Drone12
                 {
                     switch (dataBlock.Length)
                     {
-                        case 8:
+                        case Protocol.Joystick.size:
                             Protocol.Joystick joystick = Protocol.Joystick.parse(dataBlock);
                             if (joystick != null)
                             {
@@ -222,7 +222,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 12:
+                        case Protocol.JoystickRaw.size:
                             Protocol.JoystickRaw joystickRaw = Protocol.JoystickRaw.parse(dataBlock);
                             if (joystickRaw != null)
                             {
@@ -238,7 +238,7 @@ namespace BelriLin.Selmevia.Drone12
                 {
                     switch (dataBlock.Length)
                     {
-                        case 8:
+                        case Protocol.State.size:
                             Protocol.State state = Protocol.State.parse(dataBlock);
                             if (state != null)
                             {
@@ -247,7 +247,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 11:
+                        case Protocol.StateDrone7.size:
                             Protocol.StateDrone7 stateDrone7 = Protocol.StateDrone7.parse(dataBlock);
                             if (stateDrone7 != null)
                             {
@@ -256,7 +256,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 23:
+                        case Protocol.StateController.size:
                             Protocol.StateController stateController = Protocol.StateController.parse(dataBlock);
                             if (stateController != null)
                             {
@@ -265,7 +265,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 22:
+                        case Protocol.StateLink.size:
                             Protocol.StateLink stateLink = Protocol.StateLink.parse(dataBlock);
                             if (stateLink != null)
                             {
@@ -449,7 +449,7 @@ namespace BelriLin.Selmevia.Drone12
                 {
                     switch (dataBlock.Length)
                     {
-                        case 12:
+                        case Protocol.Position.size:
                             Protocol.Position position = Protocol.Position.parse(dataBlock);
                             if (position != null)
                             {
@@ -458,7 +458,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 24:
+                        case Protocol.PositionVelocity.size:
                             Protocol.PositionVelocity velocity = Protocol.PositionVelocity.parse(dataBlock);
                             if (velocity != null)
                             {
@@ -507,7 +507,7 @@ namespace BelriLin.Selmevia.Drone12
                 {
                     switch (dataBlock.Length)
                     {
-                        case 8:
+                        case Protocol.MotorV.size:
                             Protocol.MotorV motorV = Protocol.MotorV.parse(dataBlock);
                             if (motorV != null)
                             {
@@ -516,7 +516,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 12:
+                        case Protocol.MotorRV.size:
                             Protocol.MotorRV motorRV = Protocol.MotorRV.parse(dataBlock);
                             if (motorRV != null)
                             {
@@ -525,7 +525,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 16:
+                        case Protocol.MotorVA.size:
                             Protocol.MotorVA motorVA = Protocol.MotorVA.parse(dataBlock);
                             if (motorVA != null)
                             {
@@ -534,7 +534,7 @@ namespace BelriLin.Selmevia.Drone12
                                 return storage.header.dataType;
                             }
                             break;
-                        case 20:
+                        case Protocol.MotorRVA.size:
                             Protocol.MotorRVA motorRVA = Protocol.MotorRVA.parse(dataBlock);
                             if (motorRVA != null)
                             {
@@ -748,8 +748,8 @@ namespace BelriLin.Selmevia.Drone12
             {
                 /* 시작 바이트 리스트 생성 */
                 List<byte> listStart = new List<byte>();
-                listStart.Add((byte)0x0A);
-                listStart.Add((byte)0x55);
+                listStart.Add(Protocol.DataModel.startCode1);
+                listStart.Add(Protocol.DataModel.startCode2);
 
                 /* 데이터 바이트 리스트 생성 */
                 List<byte> listCrc = new List<byte>();
@@ -763,7 +763,7 @@ namespace BelriLin.Selmevia.Drone12
                 txData.AddRange(header.ToArray());	/* 헤더 바이트 배열 */
                 txData.AddRange(data.ToArray());	/* 데이터 바이트 배열 */
                 txData.AddRange(listCrc);			/* CRC16 바이트 리스트 */
-                txData.Add((byte)0xFF);				/* 종료 바이트 */
+                txData.Add(0xFF);				/* 종료 바이트 */
 
                 /* 송신용 패킷 바이트 배열을 전송합니다. */
                 sendData(txData);
@@ -785,8 +785,8 @@ namespace BelriLin.Selmevia.Drone12
             {
                 /* 시작 바이트 리스트 생성 */
                 List<byte> listStart = new List<byte>();
-                listStart.Add((byte)0x0A);
-                listStart.Add((byte)0x55);
+                listStart.Add(Protocol.DataModel.startCode1);
+                listStart.Add(Protocol.DataModel.startCode2);
 
                 /* 데이터 CRC 계산 바이트 리스트 생성 */
                 List<byte> listCrc = new List<byte>();
@@ -807,7 +807,7 @@ namespace BelriLin.Selmevia.Drone12
                     txData.AddRange(data[i].ToArray()); /* 데이터 바이트 배열 */
                 }
                 txData.AddRange(listCrc);           /* CRC16 바이트 리스트 */
-                txData.Add((byte)0xFF);             /* 종료 바이트 */
+                txData.Add(0xFF);             /* 종료 바이트 */
 
                 /* 송신용 패킷 바이트 배열 전송 */
                 sendData(txData);
@@ -829,8 +829,8 @@ namespace BelriLin.Selmevia.Drone12
             {
                 /* 시작 바이트 리스트 생성 */
                 List<byte> listStart = new List<byte>();
-                listStart.Add((byte)0x0A);
-                listStart.Add((byte)0x55);
+                listStart.Add(Protocol.DataModel.startCode1);
+                listStart.Add(Protocol.DataModel.startCode2);
 
                 /* 데이터 바이트 리스트 생성 */
                 List<byte> listCrc = new List<byte>();
@@ -845,7 +845,7 @@ namespace BelriLin.Selmevia.Drone12
                 txData.AddRange(header);	        /* 헤더 바이트 배열 */
                 txData.AddRange(data);	            /* 데이터 바이트 배열 */
                 txData.AddRange(listCrc);	        /* CRC16 바이트 리스트 */
-                txData.Add((byte)0xFF);				/* 종료 바이트 */
+                txData.Add(0xFF);				/* 종료 바이트 */
 
                 /* 송신용 패킷 바이트 배열을 전송합니다. */
                 sendData(txData);
@@ -867,8 +867,8 @@ namespace BelriLin.Selmevia.Drone12
             {
                 /* 시작 바이트 리스트 생성 */
                 List<byte> listStart = new List<byte>();
-                listStart.Add((byte)0x0A);
-                listStart.Add((byte)0x55);
+                listStart.Add(Protocol.DataModel.startCode1);
+                listStart.Add(Protocol.DataModel.startCode2);
 
                 /* 데이터 바이트 리스트 생성 */
                 List<byte> listCrc = new List<byte>();
@@ -881,7 +881,7 @@ namespace BelriLin.Selmevia.Drone12
                 txData.AddRange(listStart);         					/* 시작 바이트 리스트 */
                 txData.AddRange(data.ToTransferDataBlock());			/* 데이터 바이트 배열 */
                 txData.AddRange(listCrc);   							/* CRC16 바이트 리스트 */
-                txData.Add((byte)0xFF);									/* 종료 바이트 */
+                txData.Add(0xFF);									/* 종료 바이트 */
 
                 /* 송신용 패킷 바이트 배열을 전송합니다. */
                 sendData(txData);
@@ -905,7 +905,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.Ping;
-            header.length = 8;
+            header.length = Protocol.Ping.size;
             header.from = from;
             header.to = to;
 
@@ -923,7 +923,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.Request;
-            header.length = 1;
+            header.length = Protocol.Request.size;
             header.from = from;
             header.to = to;
 
@@ -965,7 +965,7 @@ namespace BelriLin.Selmevia.Drone12
 
             /* 전송 패킷 데이터 */
             byte[] sendData = new byte[length];
-            for (byte i = 0; i < length; i++) sendData[i] = (byte)i;
+            for (byte i = 0; i < length; i++) sendData[i] = i;
 
             /* 전송 패킷 */
             return send(header.ToArray(), sendData);
@@ -977,7 +977,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.Control;
-            header.length = 4;
+            header.length = Protocol.Control.Quad8.size;
             header.from = from;
             header.to = to;
 
@@ -998,7 +998,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.Motor;
-            header.length = 8;
+            header.length = Protocol.MotorV.size;
             header.from = from;
             header.to = to;
 
@@ -1101,7 +1101,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.ExternalSystemCommand;
-            header.length = 1;
+            header.length = Protocol.External.System.Command.size;
             header.from = from;
             header.to = to;
 
@@ -1119,7 +1119,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.ExternalCameraCommand;
-            header.length = 1;
+            header.length = Protocol.External.Camera.Command.size;
             header.from = from;
             header.to = to;
 
@@ -1137,7 +1137,7 @@ namespace BelriLin.Selmevia.Drone12
             /* 전송 패킷 헤더 */
             Protocol.Header header = new Protocol.Header();
             header.dataType = Protocol.DataType.BaudRate;
-            header.length = 4;
+            header.length = Protocol.BaudRate.size;
             header.from = from;
             header.to = to;
 
@@ -1814,7 +1814,7 @@ namespace BelriLin.Selmevia.Drone12
                             switch (count)
                             {
                                 case 0:
-                                    if (udrData == 0x0A)
+                                    if (udrData == Protocol.DataModel.startCode1)
                                     {
                                         timeReceivingStart = (DateTime.Now.Ticks / 10000);
                                         loadingStat = Communication.StateLoading.Receiving;
@@ -1823,7 +1823,7 @@ namespace BelriLin.Selmevia.Drone12
                                     else loadingStat = Communication.StateLoading.Failure;
                                     break;
                                 case 1:
-                                    if (udrData == 0x55)
+                                    if (udrData == Protocol.DataModel.startCode2)
                                     {
                                         listHeader = new List<byte>();
                                         section = Communication.Section.Header;

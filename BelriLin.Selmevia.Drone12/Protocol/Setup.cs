@@ -97,7 +97,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
         }
         public static byte[] ToArray(System.SetupIndex setupIndex, float value)
         {
-            byte[] dataArray = new byte[2 + 4];
+            byte[] dataArray = new byte[size + 4];
             Serializer serializer = new Serializer();
 
             serializer.add(ref dataArray, (UInt16)setupIndex);

@@ -72,8 +72,8 @@ namespace BelriLin.Selmevia.Drone12.Tools
                 switch (fileNameExtension)
                 {
                     case ".br":
-                        byte[] tempHeader = new byte[16];
-                        Array.ConstrainedCopy(dataArray, 0, tempHeader, 0, 16);
+                        byte[] tempHeader = new byte[Header.size];
+                        Array.ConstrainedCopy(dataArray, 0, tempHeader, 0, Header.size);
                         header = Header.parse(tempHeader);
                         break;
                 }

@@ -208,13 +208,13 @@ namespace BelriLin.Selmevia.Drone12.Tools
                                 Thread.Sleep(1);
                             }
 
-                            indexDataArray = indexDataBlock * 16;
+                            indexDataArray = indexDataBlock * Update.sizeOfBlock;
 
                             // Update 패킷 만들기
                             Update updateSend = new Update();
                             updateSend.indexBlock = indexDataBlock;
 
-                            int step = (int)modeDataExchangeType * 16;
+                            int step = (int)modeDataExchangeType * Update.sizeOfBlock;
 
                             updateSend.data = new byte[step];
 

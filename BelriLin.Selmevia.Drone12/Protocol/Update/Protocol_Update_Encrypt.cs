@@ -29,15 +29,13 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Update
 
             Encrypt encrypt = new Encrypt();
 
-            Extractor ext = new Extractor(dataArray);
-
-            byte[] headerEncryptedData = new byte[16];
-            byte[] verificationEncryptedData = new byte[16];
+            byte[] headerEncryptedData = new byte[Header.size];
+            byte[] verificationEncryptedData = new byte[Verification.size];
 
             encrypt.encryptionKey = new byte[16];
 
-            Array.ConstrainedCopy(dataArray, 0, headerEncryptedData, 0, 16);
-            Array.ConstrainedCopy(dataArray, 16, verificationEncryptedData, 0, 16);
+            Array.ConstrainedCopy(dataArray, 0, headerEncryptedData, 0, Header.size);
+            Array.ConstrainedCopy(dataArray, Header.size, verificationEncryptedData, 0, Verification.size);
 
             encrypt.header = Header.parse(headerEncryptedData);
             encrypt.verification = Verification.parse(verificationEncryptedData);

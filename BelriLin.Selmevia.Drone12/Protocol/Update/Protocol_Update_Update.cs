@@ -28,9 +28,9 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Update
             Extractor ext = new Extractor(bytes);
 
             update.indexBlock = ext.getUInt16();
-            int origLen = bytes.Length - 2;
+            int origLen = bytes.Length - size;
             update.data = new byte[origLen];
-            Array.ConstrainedCopy(bytes, 2, update.data, 0, origLen);
+            Array.ConstrainedCopy(bytes, size, update.data, 0, origLen);
 
             return update;
         }
@@ -42,7 +42,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Update
             Serializer ser = new Serializer();
 
             ser.add(ref bytes, indexBlock);
-            Array.ConstrainedCopy(data, 0, bytes, 2, data.Length);
+            Array.ConstrainedCopy(data, 0, bytes, size, data.Length);
 
             return bytes;
         }
