@@ -63,12 +63,12 @@ namespace AutoUpdate
                     break;
             }
             this.InvalidateVisual();
-            textBoxSequence.Text = thisMsg;
+            textBoxSequence.Text = messageUpdater;
         }
 
         private void WriteMessege(string msg)
         {
-            thisMsg = msg;
+            messageUpdater = msg;
         }
 
     }

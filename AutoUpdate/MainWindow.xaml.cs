@@ -61,7 +61,7 @@ namespace AutoUpdate
         long timeChangeModeNext;
         const long timeDelay = 600 * 2;                // 600 x 2 = 1200 msec
 
-        string thisMsg = "";
+        string messageUpdater = "";
 
         public MainWindow()
         {
