@@ -47,7 +47,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Display
 
             if (length < 0 || length > drawImage.image.Length || length > bytes.Length - size) return null;
 
-            Array.ConstrainedCopy(bytes, 8, drawImage.image, 0, length);
+            Array.ConstrainedCopy(bytes, size, drawImage.image, 0, length);
 
             return drawImage;
         }
@@ -65,7 +65,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol.Display
 
             int length = (width * height) / 8;
 
-            Array.ConstrainedCopy(image, 0, bytes, 8, length);
+            Array.ConstrainedCopy(image, 0, bytes, size, length);
 
             return bytes;
         }
