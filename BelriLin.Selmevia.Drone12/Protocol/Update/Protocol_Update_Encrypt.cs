@@ -1,8 +1,6 @@
 using System;
 using System.Security.Cryptography;
 
-using BelriLin.Communication;
-
 namespace BelriLin.Selmevia.Drone12.Protocol.Update
 {
     public class Encrypt
