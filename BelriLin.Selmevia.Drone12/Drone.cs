@@ -700,7 +700,7 @@ namespace BelriLin.Selmevia.Drone12
                     if (informationAssembledForEntry != null)
                     {
                         storage.informationAssembledForEntry = informationAssembledForEntry;
-                        storage.countInformationAssembledForImuMonitor++;
+                        storage.countInformationAssembledForEntry++;
                         return storage.header.dataType;
                     }
                     break;
@@ -1270,7 +1270,7 @@ namespace BelriLin.Selmevia.Drone12
 
             /* [정보] IMU 모니터 */
             public Protocol.InformationAssembledForEntry informationAssembledForEntry;
-            public long countInformationAssembledForImuMonitor;
+            public long countInformationAssembledForEntry;
 
             /* 확장 */
             public string stringMessage;
@@ -1409,7 +1409,7 @@ namespace BelriLin.Selmevia.Drone12
 
                 /* [정보] IMU 모니터 */
                 informationAssembledForEntry = null;
-                countInformationAssembledForImuMonitor = 0;
+                countInformationAssembledForEntry = 0;
 
                 /* [정보] 업데이트 */
                 encrypt = null;
