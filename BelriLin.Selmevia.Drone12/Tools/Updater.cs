@@ -65,9 +65,9 @@ namespace BelriLin.Selmevia.Drone12.Tools
                     updateInformation = null;
                     indexDataBlock = 0;
                     indexDataArray = 0;
-                    timeTransferStart = DateTime.Now.Ticks / (10 * 1000);
+                    timeTransferStart = now;
                     timeTransfer = 0;
-                    timeTransferSuccess = DateTime.Now.Ticks / (10 * 1000);
+                    timeTransferSuccess = now;
                     timeTransferInterval = 0;
                     timeTotal = 0;
                     timeProgress = 0;
@@ -432,7 +432,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
                     }
 
                     indexDataBlock = location.indexBlockNext;
-                    timeTransferSuccess = DateTime.Now.Ticks / (10 * 1000);
+                    timeTransferSuccess = now;
                     flagTransferSuccess = true;
 
                     return true;
