@@ -18,7 +18,7 @@ namespace AutoUpdate
     {
         private void startUpdate()
         {
-            deposeThread();
+            disposeThread();
             Thread.Sleep(100);
             flagUpdateFinish = false;
             updater.start(57600, DataExchangeType.Double, true);
@@ -50,14 +50,14 @@ namespace AutoUpdate
             {
                 case StateUpdate.Finish:
                     textBoxInformation.Text = String.Format("{0} ({1:0.0}초)", AutoUpdate.Properties.Resources.messageUpdateComplete, updater.timeTotal);
-                    deposeThread();
+                    disposeThread();
                     flagUpdateFinish = true;
                     timeChangeModeNext = NOW;
                     break;
 
                 case StateUpdate.Failed:
                     textBoxInformation.Text = AutoUpdate.Properties.Resources.messageUpdateFailed;
-                    deposeThread();
+                    disposeThread();
                     flagUpdateFinish = true;
                     timeChangeModeNext = NOW;
                     break;

@@ -105,7 +105,7 @@ namespace AutoUpdate
         {
             if (timerRun != null) timerRun.Stop();
             if (updater != null) updater.drone.connector.close();
-            deposeThread();
+            disposeThread();
         }
 
         private void initTimer()
@@ -259,7 +259,7 @@ namespace AutoUpdate
             {
                 case Sequence.WaitingForNewDevice:
                     clear();
-                    deposeThread();
+                    disposeThread();
 
                     if (updater != null)
                     {
@@ -582,7 +582,7 @@ namespace AutoUpdate
 
             threadCore.Start();
         }
-        private void deposeThread()
+        private void disposeThread()
         {
             try
             {
