@@ -339,7 +339,7 @@ namespace BelriLin.Selmevia.Drone12
                     Protocol.MonitorType monitorType = Protocol.MonitorType.parse(dataBlock);
 
                     /* 모니터링 데이터를 통해 추가로 분석을 진행합니다. */
-                    switch (monitorType.monitorHeaderType)
+                    switch (monitorType?.monitorHeaderType)
                     {
                         case Protocol.MonitorHeaderType.Monitor4:   /* Monitor Header Type 4개 항목 */
                         {
@@ -1322,6 +1322,7 @@ namespace BelriLin.Selmevia.Drone12
                 error = null;
                 address = null;
                 pairing = null;
+                rssi = null;
                 transmissionPower = null;
                 registrationInformation = null;
                 registrationInformationLock = null;
@@ -1343,6 +1344,7 @@ namespace BelriLin.Selmevia.Drone12
                 countError = 0;
                 countAddress = 0;
                 countPairing = 0;
+                countRssi = 0;
                 countTransmissionPower = 0;
                 countRegistrationInformation = 0;
                 countRegistrationInformationLock = 0;
@@ -1354,7 +1356,9 @@ namespace BelriLin.Selmevia.Drone12
                 controlQuad8 = null;
                 controlDouble8 = null;
                 joystick = null;
+                joystickRaw = null;
                 countJoystick = 0;
+                countJoystickRaw = 0;
 
                 /* [정보] */
                 monitor4 = null;
@@ -1365,6 +1369,7 @@ namespace BelriLin.Selmevia.Drone12
                 range = null;
                 rawMotion = null;
                 rawFlow = null;
+                rawMagnetometer = null;
                 button = null;
                 motorV = null;
                 motorRV = null;
@@ -1373,13 +1378,16 @@ namespace BelriLin.Selmevia.Drone12
                 trim = null;
                 count = null;
                 bias = null;
+                weight = null;
                 position = null;
+                positionVelocity = null;
                 cardClassify = null;
                 cardRange = null;
                 cardRaw = null;
                 cardColor = null;
                 cardList = null;
                 cardFunctionList = null;
+                baudRate = null;
 
                 /* [정보] */
                 countMonitor4 = 0;
@@ -1390,6 +1398,7 @@ namespace BelriLin.Selmevia.Drone12
                 countRange = 0;
                 countRawMotion = 0;
                 countRawFlow = 0;
+                countRawMagnetometer = 0;
                 countButton = 0;
                 countMotorV = 0;
                 countMotorRV = 0;
@@ -1400,12 +1409,14 @@ namespace BelriLin.Selmevia.Drone12
                 countBias = 0;
                 countWeight = 0;
                 countPosition = 0;
+                countPositionVelocity = 0;
                 countCardClassify = 0;
                 countCardRange = 0;
                 countCardRaw = 0;
                 countCardColor = 0;
                 countCardList = 0;
                 countCardFunctionList = 0;
+                countBaudRate = 0;
 
                 /* [정보] IMU 모니터 */
                 informationAssembledForEntry = null;
@@ -1430,6 +1441,12 @@ namespace BelriLin.Selmevia.Drone12
                 /* [순찰기] */                
                 countNavigationTarget = 0;
                 countNavigationTargetLight = 0;
+                countNavigationLocation = 0;
+                countNavigationMonitor = 0;
+                countNavigationHeading = 0;
+                countNavigationSatellite = 0;
+                countNavigationCounter = 0;
+                countNavigationLocationAdjust = 0;
             }
         }
         
@@ -1562,7 +1579,7 @@ namespace BelriLin.Selmevia.Drone12
                 catch (Exception)
                 {
                     /* 에러 */
-                    socketServer = null;
+                    close();
                     return false;
                 }
 
@@ -1854,6 +1871,7 @@ namespace BelriLin.Selmevia.Drone12
                                     /* 구해진 헤더값 중 길이 정보 파악 */
                                     Protocol.Header header = new Protocol.Header(listHeader.ToArray());
                                     lengthData = header.length;
+                                    if (lengthData == 0) { section = Communication.Section.End; count = 0; }
                                 }
                             }
                         }

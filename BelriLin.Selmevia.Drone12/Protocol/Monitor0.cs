@@ -17,7 +17,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
 
         public static Monitor0 parse(byte[] dataArray)
         {
-            if (dataArray.Length < size) return null;
+            if (dataArray.Length < size + 1) return null;
 
             Monitor0 retVal = new Monitor0();
             Communication.Extractor extractor = new Communication.Extractor(dataArray);

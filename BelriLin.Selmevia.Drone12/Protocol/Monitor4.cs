@@ -20,7 +20,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
 
         public static Monitor4 parse(byte[] dataArray)
         {
-            if( dataArray.Length < size ) return null;
+            if( dataArray.Length < size + 1 ) return null;
 
             Monitor4 retVal = new Monitor4();
             Communication.Extractor extractor = new Communication.Extractor(dataArray);

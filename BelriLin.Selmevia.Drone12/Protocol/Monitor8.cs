@@ -18,7 +18,7 @@ namespace BelriLin.Selmevia.Drone12.Protocol
 
         public static Monitor8 parse(byte[] dataArray)
         {
-            if( dataArray.Length < size ) return null;
+            if( dataArray.Length < size + 1 ) return null;
 
             Monitor8 retVal = new Monitor8();
             Communication.Extractor extractor = new Communication.Extractor(dataArray);

@@ -43,7 +43,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
 
             string[] fileNameSplit = fileName.Split('\\');
             fileNameShort = fileNameSplit[fileNameSplit.Length - 1];
-            fileDirectory = fileName.Substring(0, fileName.IndexOf(fileNameShort));
+            fileDirectory = fileName.Substring(0, fileName.LastIndexOf(fileNameShort));
 
             string fileNameExtension = fileName.Substring(fileName.Length - 3).ToLower();
 
@@ -57,6 +57,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
                         if (stream.Length > int.MaxValue)
                         {
                             messageStatus = "파일이 너무 큽니다.";
+                            return false;
                         }
                         else
                         {
@@ -94,8 +95,9 @@ namespace BelriLin.Selmevia.Drone12.Tools
                 return true;
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                messageStatus = e.Message;
             }
 
             return false;

@@ -40,6 +40,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
 
         private bool flagForce;
         private bool flagTransferSuccess;
+        private bool flagTransferStart;
 
         // 업데이트 진행률을 위한 …
         private string messageProgress;
@@ -76,6 +77,7 @@ namespace BelriLin.Selmevia.Drone12.Tools
                     countTransferFailed = 0;
                     countTransferRepeat = 0;
                     countZero = 0;
+                    flagTransferStart = false;
                     break;
                 case StateUpdate.Start:
                     indexDataArray = 0;
@@ -130,11 +132,13 @@ namespace BelriLin.Selmevia.Drone12.Tools
                     }
                     else
                     {
+                        set(StateUpdate.Failed, "포트를 열 수 없습니다.");
                         return;
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    set(StateUpdate.Failed, e.Message);
                     return;
                 }
             }
@@ -242,8 +246,9 @@ namespace BelriLin.Selmevia.Drone12.Tools
 
                             ++countTransferRepeat;
 
-                            if (indexDataBlock > 5)
+                            if (indexDataBlock > 5 && !flagTransferStart)
                             {
+                                flagTransferStart = true;
                                 WriteMessege.Invoke("데이터 전송을 시작합니다.");
                             }
 
@@ -264,8 +269,8 @@ namespace BelriLin.Selmevia.Drone12.Tools
                     }
                     catch (Exception)
                     {
-                        messageState = "데이터 전송 오류";
                         set(StateUpdate.Failed);
+                        messageState = "데이터 전송 오류";
                     }
                     if (countTransferRepeat > 60)
                     {
