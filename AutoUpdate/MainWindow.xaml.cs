@@ -444,8 +444,9 @@ namespace AutoUpdate
                 // a new port was added
                 else
                 {
+                    string newSerialPort = arraySerialPortNow.Except(arraySerialPortDefault).FirstOrDefault();
                     arraySerialPortDefault = arraySerialPortNow;
-                    return arraySerialPortNow[arraySerialPortNow.Length - 1];
+                    return newSerialPort;
                 }
 
                 
