@@ -1871,7 +1871,11 @@ namespace BelriLin.Selmevia.Drone12
                                     /* 구해진 헤더값 중 길이 정보 파악 */
                                     Protocol.Header header = new Protocol.Header(listHeader.ToArray());
                                     lengthData = header.length;
-                                    if (lengthData == 0) { section = Communication.Section.End; count = 0; }
+                                    if (lengthData == 0)
+                                    {
+                                        section = Communication.Section.End;
+                                        count = 0;
+                                    }
                                 }
                             }
                         }
